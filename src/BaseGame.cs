@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the car's race scripts: on Start it takes the car's components, the track's RoadInfo and
+/// the race from "3DRoot", then adds its listeners; ClearScript removes them and stops the script.
+/// </summary>
+public class BaseGame : MonoBehaviour {
+	protected DirectFixed hk;
+	protected RaceCar raceCar;
+	protected CheckState checkState;
+	protected RoadInfo hj;
+	protected GameMatch gameMatch;
+	protected bool myCar;
+
+	protected virtual void Start () {
+		hk = GetComponent<DirectFixed>();
+		raceCar = GetComponent<RaceCar>();
+		checkState = GetComponent<CheckState>();
+		GameObject root = GameObject.Find("3DRoot");
+		hj = root.GetComponent<RoadInfo>();
+		gameMatch = root.GetComponent<GameMatch>();
+		foreach (MatchCar c in gameMatch.GetAllCars()) {
+			if (c.car == transform) {
+				myCar = c.isMyCar;
+			}
+		}
+		InitListeners();
+	}
+
+	public virtual void Destroy () {
+	}
+
+	protected virtual void InitListeners () {
+	}
+
+	protected void ClearScript () {
+		Destroy();
+		enabled = false;
+	}
+}
