@@ -25,31 +25,39 @@ public class BlueprintPieces {
 }
 
 public static class BlueprintDB {
-	private static Dictionary<int, int> held = new Dictionary<int, int>();
+	/// <summary>Pieces ids of each blueprint, read from BlueprintPiecesDB.</summary>
+	private static Dictionary<int, List<int>> pieces = new Dictionary<int, List<int>>();
 
 	public static Blueprint GetBlueprint (int id) {
 		return JsonDB.Find<Blueprint>("Blueprint", r => r.id == id);
 	}
 
 	/// <summary>
-	/// True when the player holds every piece of blueprint id. With refresh the pieces the player
-	/// holds are read again from GameUser first; without it the last reading is used.
+	/// True when GameUser holds every piece of blueprint id. With refresh (or on first use) the
+	/// pieces of each blueprint are read again from BlueprintPiecesDB; the player's pieces are always
+	/// read as they are now.
 	/// </summary>
 	public static bool HaveAllPieces (int id, bool refresh) {
-		if (refresh) {
-			held = new Dictionary<int, int>(GameUser.Instance.m_designs);
-		}
-		bool any = false;
-		foreach (BlueprintPieces bp in JsonDB.Rows<BlueprintPieces>("BlueprintPieces")) {
-			if (bp.BlueprintId == id) {
-				int n;
-				if (!held.TryGetValue(bp.piecesId, out n) || n <= 0) {
-					return false;
+		if (refresh || pieces.Count == 0) {
+			pieces.Clear();
+			foreach (BlueprintPieces bp in JsonDB.Rows<BlueprintPieces>("BlueprintPieces")) {
+				if (!pieces.ContainsKey(bp.BlueprintId)) {
+					pieces[bp.BlueprintId] = new List<int>();
 				}
-				any = true;
+				pieces[bp.BlueprintId].Add(bp.piecesId);
 			}
 		}
-		return any;
+		List<int> ids;
+		if (!pieces.TryGetValue(id, out ids)) {
+			return false;
+		}
+		foreach (int piecesId in ids) {
+			int n;
+			if (!GameUser.Instance.m_designs.TryGetValue(piecesId, out n) || n <= 0) {
+				return false;
+			}
+		}
+		return true;
 	}
 }
 
@@ -76,7 +84,7 @@ public class StoreVehicle {
 
 public static class ChipDB {
 	/// <summary>Frame sprite of each level, 1 to 4.</summary>
-	private static string[] frames = { "lv da", "lan da", "zi da", "huangtiao" };
+	private static readonly string[] frames = { "lv da", "lan da", "zi da", "huangtiao" };
 
 	public static string GetSprintName (int level) {
 		return level >= 1 && level <= frames.Length ? frames[level - 1] : string.Empty;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// result views of an earlier draw are closed.
 /// </summary>
 public class EggPanel : MonoBehaviour {
-	private static string[] results = { "gaoji", "diji", "xinpiangaoji", "suipianniudan" };
+	private static readonly string[] results = { "gaoji", "diji", "xinpiangaoji", "suipianniudan" };
 
 	public void InitPanel () {
 		Transform shop = transform.parent.parent;

@@ -43,6 +43,13 @@ public class GameStart : MonoBehaviour {
 	}
 
 	public static void Transmit (ViewIndex view) {
+		if (stack.Count == 0) {
+			// Until the first swap the current view is the one the scene opened with.
+			UIPanel shown = System.Array.Find(instance.views, p => p != null && p.gameObject.activeSelf);
+			if (shown != null) {
+				stack.Add(shown);
+			}
+		}
 		if (stack.Count > 0) {
 			stack[stack.Count - 1].gameObject.SetActive(false);
 		}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Drives the car: each physics step accelerates it along its forward direction by a (units per
-/// second squared) up to topSpeedSecond, and shows its speed in km/h.
+/// second squared) up to topSpeedSecond, and shows its speed in whole km/h.
 /// </summary>
 public class RaceCar : MonoBehaviour {
 	public float topSpeedSecond = 13.5f;
@@ -21,6 +21,6 @@ public class RaceCar : MonoBehaviour {
 			v = v.normalized * topSpeedSecond;
 		}
 		body.velocity = v;
-		instantSpeed = showInstantSpeed = Mathf.RoundToInt(v.magnitude * 3.6f);
+		instantSpeed = showInstantSpeed = (int)(v.magnitude * 3.6f);
 	}
 }

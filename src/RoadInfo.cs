@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The track under "3DRoot": in Awake every road piece named "r&lt;road&gt;_&lt;track&gt;" (optionally
-/// "_&lt;lane&gt;") is entered in info, and singleTrackCount holds the number of tracks of each road.
+/// The track under "3DRoot": in Awake every road piece named "r&lt;road&gt;_&lt;track&gt;" is entered in
+/// info, and singleTrackCount holds the number of tracks of each road.
 /// RoadCount is the number of laps of the race (scene data).
 /// </summary>
 public class RoadInfo : MonoBehaviour {
@@ -16,13 +16,13 @@ public class RoadInfo : MonoBehaviour {
 		List<int> counts = new List<int>();
 		foreach (Transform road in GetComponentsInChildren<Transform>()) {
 			string[] parts = road.name.Split('_');
-			int roadIndex, track, lane = 0;
-			if (parts.Length < 2 || !road.name.StartsWith("r") || !int.TryParse(parts[0].Substring(1), out roadIndex)
-				|| !int.TryParse(parts[1], out track) || (parts.Length > 2 && !int.TryParse(parts[2], out lane))) {
+			int roadIndex, track;
+			if (parts.Length != 2 || !road.name.StartsWith("r") || !int.TryParse(parts[0].Substring(1), out roadIndex)
+				|| roadIndex < 1 || !int.TryParse(parts[1], out track)) {
 				continue;
 			}
 			RoadProperty property = road.GetComponent<RoadProperty>();
-			info[road] = new RoadEntry(roadIndex, track, lane, property == null ? RoadDirection.Forward : property.direction);
+			info[road] = new RoadEntry(roadIndex, track, property == null ? RoadDirection.Forward : property.direction);
 			while (counts.Count < roadIndex) {
 				counts.Add(0);
 			}
@@ -33,7 +33,7 @@ public class RoadInfo : MonoBehaviour {
 
 	/// <summary>The piece's place along its road, from 0.</summary>
 	public int GetTrackIndex (Transform road) {
-		return info[road].track;
+		return info[road].trackIndex;
 	}
 
 	/// <summary>The road's number, from 1.</summary>
@@ -44,15 +44,13 @@ public class RoadInfo : MonoBehaviour {
 
 public class RoadEntry {
 	public int roadIndex;
-	public int track;
-	/// <summary>The lane, 0 to 5.</summary>
+	/// <summary>The piece's place along its road, from 0.</summary>
 	public int trackIndex;
 	public RoadDirection roadDirection;
 
-	public RoadEntry (int roadIndex, int track, int lane, RoadDirection direction) {
+	public RoadEntry (int roadIndex, int trackIndex, RoadDirection direction) {
 		this.roadIndex = roadIndex;
-		this.track = track;
-		trackIndex = lane;
+		this.trackIndex = trackIndex;
 		roadDirection = direction;
 	}
 }

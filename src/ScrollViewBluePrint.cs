@@ -37,6 +37,7 @@ public class ScrollViewBluePrint : MonoBehaviour {
 			{
 				UIToggle mUIToggle = item.GetComponent<UIToggle>();
 				mUIToggle.value = true;
+				flag = false;
 			}
 		}
 		

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// An audio source in a sound group ("music" or "fx"); SetAll mutes or unmutes every source of a
-/// group, and with remember the choice also holds for sources of that group added later.
+/// group, and with remember the choice also holds for sources of that group added later. Without a
+/// source set, it takes the AudioSource on its own object.
 /// </summary>
 public class music : MonoBehaviour {
 	public string group = "music";
@@ -13,6 +14,9 @@ public class music : MonoBehaviour {
 	private static Dictionary<string, bool> remembered = new Dictionary<string, bool>();
 
 	void Awake () {
+		if (source == null) {
+			source = GetComponent<AudioSource>();
+		}
 		all.Add(this);
 		bool mute;
 		if (remembered.TryGetValue(group, out mute)) {

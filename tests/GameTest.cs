@@ -33,7 +33,7 @@ public abstract class GameTest : IDisposable
 
 	static readonly System.Collections.Generic.Dictionary<FieldInfo, object> start = new System.Collections.Generic.Dictionary<FieldInfo, object>();
 
-	/// <summary>Puts t's static fields back to the values they had when the first test began (emptied, for collections).</summary>
+	/// <summary>Puts t's static fields back to the values they had when the first test began (emptied, for lists and dictionaries).</summary>
 	static void ResetStatics(Type t)
 	{
 		if (t.Name.Contains('<') || t.ContainsGenericParameters || typeof(GNET.IO.Protocol).IsAssignableFrom(t)) return;
@@ -41,7 +41,7 @@ public abstract class GameTest : IDisposable
 		{
 			if (f.IsLiteral || f.IsInitOnly) continue;
 			if (!start.TryGetValue(f, out object v)) start[f] = v = f.GetValue(null);
-			if (v is System.Collections.IList list) list.Clear();
+			if (v is System.Collections.IList list && !(v is Array)) list.Clear();
 			if (v is System.Collections.IDictionary dict) dict.Clear();
 			f.SetValue(null, v);
 		}

@@ -165,8 +165,8 @@ namespace GameServer
             if (t.IsPrimitive || t.IsEnum || value is decimal) return Convert.ToString(value, CultureInfo.InvariantCulture);
             if (depth > 8) return "...";
             if (value is IDictionary)
-                return "{" + string.Join(", ", ((IDictionary)value).Cast<DictionaryEntry>()
-                    .Select(e => Describe(e.Key, depth + 1) + ": " + Describe(e.Value, depth + 1))) + "}";
+                return "{" + string.Join(", ", ((IDictionary)value).Keys.Cast<object>()
+                    .Select(k => Describe(k, depth + 1) + ": " + Describe(((IDictionary)value)[k], depth + 1))) + "}";
             if (value is IEnumerable)
                 return "[" + string.Join(", ", ((IEnumerable)value).Cast<object>().Select(x => Describe(x, depth + 1))) + "]";
             return "{" + string.Join(", ", t.GetFields(BindingFlags.Public | BindingFlags.Instance)

@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine (not the real engine): a plain physics. Rigidbody keeps velocity,
 // mass and the forces added in a frame; the engine's physics step (after FixedUpdate) turns the
 // forces into velocity (v += F / m * dt) and moves every active non-kinematic body
-// (position += v * dt). No gravity, no collisions. Physics.Raycast tests the world-space triangles
+// (position += v * dt). No gravity; the only contact: a body whose move would cross a MeshCollider
+// triangle of another object stops on it (0.001 above) and keeps only the velocity along it, so a
+// car pressed down rests on the road. Physics.Raycast tests the world-space triangles
 // of the MeshFilter mesh of each active object that has an enabled MeshCollider and whose layer is
 // in the mask; triangles are hit from either side. LayerMask knows "Default" (0) and
 // "FinishCarLayer" (8).
@@ -25,7 +27,14 @@ namespace UnityEngine
             if (!isKinematic)
             {
                 velocity = velocity + force / mass * dt;
-                transform.position = transform.position + velocity * dt;
+                Vector3 move = velocity * dt;
+                if (Physics.Cast(transform.position, move, out RaycastHit hit, move.magnitude, ~0, transform, out Vector3 normal))
+                {
+                    transform.position = hit.point + normal * 0.001f;
+                    velocity = velocity - normal * Vector3.Dot(velocity, normal);
+                }
+                else
+                    transform.position = transform.position + move;
             }
             force = Vector3.zero;
         }
@@ -75,15 +84,21 @@ namespace UnityEngine
     public static class Physics
     {
         // The nearest hit within maxDistance.
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) =>
+            Cast(origin, direction, out hitInfo, maxDistance, layerMask, null, out _);
+
+        // Raycast that skips the objects under ignore and gives the hit triangle's normal, turned
+        // toward the ray's origin.
+        internal static bool Cast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, Transform ignore, out Vector3 normal)
         {
             hitInfo = new RaycastHit();
+            normal = Vector3.zero;
             bool found = false;
             Vector3 dir = direction.normalized;
             foreach (GameObject go in Engine.scene)
             {
                 if (dir == Vector3.zero || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0
-                    || !go.components.Exists(c => c is MeshCollider collider && collider.enabled))
+                    || !go.components.Exists(c => c is MeshCollider collider && collider.enabled) || Under(go.transform, ignore))
                     continue;
                 MeshFilter filter = go.GetComponent<MeshFilter>();
                 if (filter == null || filter.mesh == null)
@@ -97,9 +112,20 @@ namespace UnityEngine
                         continue;
                     found = true;
                     hitInfo = new RaycastHit { point = origin + dir * d, distance = d, triangleIndex = i / 3, transform = go.transform };
+                    normal = Vector3.Cross(world[tris[i + 1]] - world[tris[i]], world[tris[i + 2]] - world[tris[i]]).normalized;
+                    if (Vector3.Dot(normal, dir) > 0f)
+                        normal = -normal;
                 }
             }
             return found;
+        }
+
+        static bool Under(Transform t, Transform root)
+        {
+            for (; root != null && t != null; t = t.parent)
+                if (ReferenceEquals(t, root))
+                    return true;
+            return false;
         }
 
         // Ray-triangle intersection (Moller-Trumbore); distance along the unit direction.
