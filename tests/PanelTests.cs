@@ -47,7 +47,8 @@ public class PanelTests : GameTest
 		c.activeGOs = new[] { x, y };
 		c.SendMessage("OnClick");
 		Assert.False(x.activeSelf || y.activeSelf);
-		Assert.Equal(1, x.GetComponent<UIPlayTween>().playCount);
+		Assert.Equal(true, x.GetComponent<UIPlayTween>().lastPlayed);
+		x.GetComponent<UIPlayTween>().lastPlayed = null;
 
 		c.activeGO = x;
 		c.activeGOs = new[] { y };
@@ -55,7 +56,6 @@ public class PanelTests : GameTest
 		c.SendMessage("OnClick");
 		Assert.True(x.activeSelf && y.activeSelf);
 		Assert.Equal(true, x.GetComponent<UIPlayTween>().lastPlayed);
-		Assert.Equal(2, x.GetComponent<UIPlayTween>().playCount);
 	}
 
 	[Fact]
@@ -158,9 +158,10 @@ public class PanelTests : GameTest
 		r1.SendMessage("OnClick");
 		Assert.Equal(false, t1.lastPlayed);
 		r1.SendMessage("OnClick");
+		t2.lastPlayed = null;
 		r2.SendMessage("OnDrag", new Vector2());
 		Assert.Equal(false, t1.lastPlayed);
-		Assert.Equal(4, t2.playCount);
+		Assert.Equal(false, t2.lastPlayed);
 		r1.SendMessage("OnClick");
 		Assert.Equal(true, t1.lastPlayed);
 	}

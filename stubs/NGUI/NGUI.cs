@@ -80,13 +80,11 @@ public class UIGrid : MonoBehaviour
 public class UIPlayTween : MonoBehaviour
 {
     public AnimationOrTween.Direction playDirection = AnimationOrTween.Direction.Forward;
-    public int playCount;
     public bool? lastPlayed;
 
     // Records the call (no animation is played).
     public void Play(bool forward)
     {
-        playCount++;
         lastPlayed = forward;
     }
 }

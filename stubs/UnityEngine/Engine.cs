@@ -314,8 +314,6 @@ namespace UnityEngine
     {
         // Game time: deltaTime is the frame's seconds times timeScale, and time sums it.
         public static float deltaTime { get; private set; }
-        // The length of the frame's one physics step (the same as deltaTime).
-        public static float fixedDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float timeScale { get; set; } = 1f;
         // Unscaled seconds played since the start (or the last Engine.Reset).
@@ -323,7 +321,7 @@ namespace UnityEngine
 
         internal static void Advance(float seconds)
         {
-            deltaTime = fixedDeltaTime = seconds * timeScale;
+            deltaTime = seconds * timeScale;
             Engine.now += deltaTime;
             time = (float)Engine.now;
             realtimeSinceStartup += seconds;
@@ -331,7 +329,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            deltaTime = fixedDeltaTime = time = realtimeSinceStartup = 0f;
+            deltaTime = time = realtimeSinceStartup = 0f;
             timeScale = 1f;
         }
     }
