@@ -56,7 +56,7 @@ public class LoginTests : GameTest
 		pwd.value = "pw1";
 		button.SendMessage("OnClick");
 		Assert.Equal("Account and password must not be empty.", error.text);
-		Assert.False(PlayerPrefs.HasKey("account"));
+		Assert.Equal("", PlayerPrefs.GetString("account"));
 
 		acc.text = "alice";
 		button.SendMessage("OnClick");
@@ -80,6 +80,8 @@ public class LoginTests : GameTest
 	[Fact]
 	public void FacebookClickSignsInToBindThenLogsInOrReconnects()
 	{
+		System.Environment.SetEnvironmentVariable("FB_STANDIN_USER_ID", "100001");
+		System.Environment.SetEnvironmentVariable("FB_STANDIN_TOKEN", "standin-token");
 		GameObject button = Node("UI Root/loginPanel/fb", typeof(FBSignupEvents));
 		Scene();
 		button.SendMessage("OnClick");
@@ -95,6 +97,20 @@ public class LoginTests : GameTest
 		button.SendMessage("OnClick");
 		Assert.True(FB.IsLoggedIn && binding.activeSelf);
 		Assert.Single(server.Received);
+	}
+
+	[Fact]
+	public void FacebookClickWithTheSignInRefusedSavesSendsAndOpensNothing()
+	{
+		System.Environment.SetEnvironmentVariable("FB_STANDIN_USER_ID", null);
+		System.Environment.SetEnvironmentVariable("FB_STANDIN_TOKEN", "standin-token");
+		GameObject button = Node("UI Root/loginPanel/fb", typeof(FBSignupEvents));
+		Scene();
+		button.SendMessage("OnClick");
+		Assert.False(FB.IsLoggedIn || binding.activeSelf || !login.activeSelf);
+		Assert.Equal("", Utils.GetFBAccount() + Utils.GetLoginType());
+		System.Threading.Thread.Sleep(100);
+		Assert.Empty(server.Received);
 	}
 
 	[Fact]
@@ -123,8 +139,12 @@ public class LoginTests : GameTest
 	}
 
 	[Fact]
-	public void LogOutClearsRankClosesSessionAndShowsLogin()
+	public void LogOutClearsRankClosesSessionAndShowsLoginThenThaiLoginReconnects()
 	{
+		UILabel acc = Add<UILabel>("UI Root/loginPanel_tai/input/idinput/account/Label");
+		UIInput pwd = Add<UIInput>("UI Root/loginPanel_tai/input/pwdinput/pwd");
+		GameObject tai = Node("UI Root/loginPanel_tai/login", typeof(TaiLoginEvents));
+		Add<UIPanel>("UI Root/loginPanel_tai");
 		GameObject button = Node("UI Root/optionPanel/logout", typeof(ButtonEvents));
 		Add<UIPanel>("UI Root/optionPanel");
 		Scene();
@@ -136,5 +156,11 @@ public class LoginTests : GameTest
 		Assert.Null(ReturnRankResult.rr);
 		Assert.False(MainStart.manager.Connected);
 		Assert.True(login.activeSelf && !binding.activeSelf && !GameStart.optionPanel.gameObject.activeSelf);
+
+		acc.text = "somchai";
+		pwd.value = "p@ss 2";
+		tai.SendMessage("OnClick");
+		RequestThaiLogin req = server.WaitFor<RequestThaiLogin>();
+		Assert.Equal("c29tY2hhaQ== cEBzcyAy", req.username + " " + req.password);
 	}
 }

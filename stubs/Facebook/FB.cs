@@ -1,6 +1,7 @@
 // Stand-in for the Facebook sign-in service (not the real SDK, no network): signs in one stand-in
 // user whose id and token come from its settings, the environment variables FB_STANDIN_USER_ID
-// and FB_STANDIN_TOKEN, and reports the result to the caller's callback.
+// and FB_STANDIN_TOKEN, and reports the result to the caller's callback. With either setting unset
+// the sign-in is refused.
 using System;
 
 namespace Facebook
@@ -13,10 +14,10 @@ namespace Facebook
 
 		public static void Login(Action<bool> callback)
 		{
-			UserId = Environment.GetEnvironmentVariable("FB_STANDIN_USER_ID") ?? "100001";
-			AccessToken = Environment.GetEnvironmentVariable("FB_STANDIN_TOKEN") ?? "standin-token";
-			IsLoggedIn = true;
-			callback(true);
+			UserId = Environment.GetEnvironmentVariable("FB_STANDIN_USER_ID") ?? "";
+			AccessToken = Environment.GetEnvironmentVariable("FB_STANDIN_TOKEN") ?? "";
+			IsLoggedIn = UserId != "" && AccessToken != "";
+			callback(IsLoggedIn);
 		}
 	}
 }
