@@ -20,8 +20,17 @@ public class GameMatch : MonoBehaviour {
 		return cars;
 	}
 
+	void Awake () {
+		isRacing = true;
+	}
+
+	void OnDestroy () {
+		isRacing = false;
+	}
+
+	/// <summary>The clock runs while the race is on and no car is still loading.</summary>
 	void Update () {
-		if (isRacing) {
+		if (isRacing && loadedCarCount == 0) {
 			spendTime += Time.deltaTime;
 		}
 	}

@@ -90,19 +90,20 @@ public class RaceTests : GameTest
 		RoadInfo road = Track(1, 40);
 		road.RoadCount = 0;
 		GameMatch match = road.GetComponent<GameMatch>();
-		match.spendTime = 83.4567f;
-		GameObject a = Car("a", -1, true), b = Car("b", 1, false);
+		Frames(149);
+		GameObject a = Car("a", -1, true);
 		GameUser.Instance.m_quest.dailys.Add(new Daily { tid = 7, type = 4, target = 1 });
 		Rigidbody body = a.GetComponent<Rigidbody>();
-		body.velocity = b.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 13.5f);
+		body.velocity = new Vector3(0, 0, 13.5f);
 		int over = 0, stopped = 0;
 		Messenger.AddEventListener<Transform, int>(FinishHelper.OverGame, (t, n) => over++);
 		Messenger.AddEventListener<Transform>(FinishHelper.StopCompleted, t => stopped += t == a.transform ? 1 : 0);
 		Engine.Frame();
 		Assert.Same(a.transform, GameMatch.winCar);
 		Assert.Equal(8, a.transform.Find("HitRay").gameObject.layer);
-		Assert.Equal(new[] { (83457.0, true, "a"), (83457.0, false, "b") }, match.rm.userTimeSpans.Select(u => (u.timeSpan.TotalMilliseconds, u.isMyCar, u.userName)));
-		Assert.Equal(2, over);
+		UserTimeSpan first = Assert.Single(match.rm.userTimeSpans);
+		Assert.InRange(first.timeSpan.TotalMilliseconds, 2980, 3020);
+		Assert.True(first.isMyCar && first.userName == "a" && over == 1);
 		Assert.Equal(1, cmd.notify[5004]);
 		Assert.Equal(1, GameUser.Instance.m_quest.dailys[0].progress);
 		Assert.False(a.GetComponent<CarFormula>().enabled);
@@ -113,6 +114,12 @@ public class RaceTests : GameTest
 		Assert.Equal(Vector3.zero, body.velocity);
 		Assert.Equal(1, stopped);
 		Assert.False(a.GetComponent<FinishHelper>().enabled);
+
+		Car("b", 1, false);
+		Engine.Frame();
+		UserTimeSpan second = match.rm.userTimeSpans[1];
+		Assert.True(second.timeSpan > first.timeSpan && !second.isMyCar && second.userName == "b" && over == 2);
+		Assert.Same(a.transform, GameMatch.winCar);
 	}
 
 	[Fact]

@@ -54,11 +54,15 @@ public class VehicleTests : GameTest
 	[Fact]
 	public void InstallCarPlacesHolderChassisAndPartModelsAndSumsStats()
 	{
-		GameMatch.isRacing = true;
+		GameMatch match = Add<GameMatch>("3DRoot");
 		GameMatch.loadedCarCount = 1;
 		int ready = 0;
 		Messenger.AddEventListener(GameMatch.CAR_READY_OK, () => ready++);
+		Engine.Frame();
 		VehicleModel m = Load();
+		Assert.Equal(0f, match.spendTime);
+		Engine.Frame();
+		Assert.Equal(0.02f, match.spendTime);
 
 		Transform h = Node("VehicleSpot").transform.Find("Car_5");
 		Assert.Equal("(-2.0, 0.0, 0.0) (-0.6, 0.0, 0.8) (0.9, 0.9, 0.9)", $"{h.localPosition} {h.TransformDirection(Vector3.forward)} {h.localScale}");
