@@ -19,6 +19,11 @@ public class DeviceSwitch : MonoBehaviour
         Messenger.AddEventListener<GameObject>(DEVICE_CHECK, __DeviceCheckHandler);
     }
 
+    void OnDestroy()
+    {
+        Messenger.RemoveEventListener<GameObject>(DEVICE_CHECK, __DeviceCheckHandler);
+    }
+
     void __DeviceCheckHandler(GameObject car)
     {
         DirectFixed df = car.GetComponent<DirectFixed>();

@@ -43,6 +43,7 @@ public static class Messenger
 	public static void AddEventListener(string eventType, Callback handler) { Add(eventType, handler); }
 	public static void AddEventListener<T>(string eventType, Callback<T> handler) { Add(eventType, handler); }
 	public static void AddEventListener<T, U>(string eventType, Callback<T, U> handler) { Add(eventType, handler); }
+	public static void RemoveEventListener<T>(string eventType, Callback<T> handler) { Remove(eventType, handler); }
 	public static void RemoveEventListener<T, U>(string eventType, Callback<T, U> handler) { Remove(eventType, handler); }
 
 	public static void DispatchEvent(string eventType)

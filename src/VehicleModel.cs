@@ -937,6 +937,7 @@ public class VehicleModel
             List<GameObject> gos = m_all_parts[cp.id];
             foreach (GameObject go in gos)
             {
+                pulleyPosition.Remove(go);
                 GameObject.DestroyImmediate(go);
             }
             m_all_parts.Remove(cp.id);

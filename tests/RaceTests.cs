@@ -169,6 +169,11 @@ public class RaceTests : GameTest
 		string log = Output(() => Frames(3));
 		Assert.Single(Regex.Matches(log, "Successed"));
 		Assert.Single(Regex.Matches(log, "Failed"));
-		Assert.Equal(new Dictionary<DeviceSwitch, bool> { [near] = true, [far] = false }, car.GetComponent<DeviceHelper>().triggered);
+		DeviceHelper helper = car.GetComponent<DeviceHelper>();
+		Assert.Equal(new Dictionary<DeviceSwitch, bool> { [near] = true, [far] = false }, helper.triggered);
+		Object.DestroyImmediate(near.gameObject);
+		helper.triggered.Clear();
+		Frames(1);
+		Assert.Equal(new Dictionary<DeviceSwitch, bool> { [far] = false }, helper.triggered);
 	}
 }

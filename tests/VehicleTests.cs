@@ -137,13 +137,14 @@ public class VehicleTests : GameTest
 		Assert.True(vs.accs.ContainsKey(8) && !v.accs.ContainsKey(8) && m.wsta == 12 && !m.m_all_parts.ContainsKey(106));
 		Assert.True(bl.position == P(ch, "PulleyBL/PULLEY_P") && m.m_op_list.Count == 0);
 
+		m.UninstallCarpart(5);
 		m.InstallCarPart(8, CarPartDB.GetPart(106));
 		m.UninstallCarpart(2);
 		m.AddOperation(1, 2);
-		Assert.True(vs.accs.ContainsKey(2) && ch.Find("Wheels/Wheel").childCount == 0 && m.m_partCount == 4);
+		Assert.True(vs.accs.ContainsKey(2) && ch.Find("Wheels/Wheel").childCount == 0 && ch.Find("PulleyBL/Wheel").childCount == 0 && m.m_partCount == 3);
 		Assert.True(m.SendModification());
 		ModifyVehicle mv = server.WaitFor<ModifyVehicle>();
-		Assert.Equal("5 8 2", $"{mv.vid} {string.Join(",", mv.adds)} {string.Join(",", mv.dels)}");
+		Assert.Equal("5 8 5,2", $"{mv.vid} {string.Join(",", mv.adds)} {string.Join(",", mv.dels)}");
 		Assert.Equal(new List<int> { 1 }, server.WaitFor<RequestDelAcc>().aids);
 		Assert.True(m.m_op_list.Count == 0 && !m.SendModification());
 	}
