@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the car's race scripts: on Start it takes the car's components, the track's RoadInfo and
-/// the race from "3DRoot", then adds its listeners; ClearScript removes them and stops the script.
+/// the race from "3DRoot", then adds its listeners; ClearScript removes them and stops the script,
+/// and destroying it removes them too.
 /// </summary>
 public class BaseGame : MonoBehaviour {
 	protected DirectFixed hk;
@@ -28,6 +29,10 @@ public class BaseGame : MonoBehaviour {
 	}
 
 	public virtual void Destroy () {
+	}
+
+	void OnDestroy () {
+		Destroy();
 	}
 
 	protected virtual void InitListeners () {

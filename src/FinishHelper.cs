@@ -125,6 +125,7 @@ public class FinishHelper : BaseGame {
                 {
                     stopTime -= 0.05f;
                     raceCar.GetComponent<Rigidbody>().velocity *= rate;
+                    stopTime += Time.deltaTime / Time.timeScale;
                 }
                 else
                 {

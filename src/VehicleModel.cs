@@ -173,9 +173,9 @@ public class VehicleModel
             // keeps using the old level.
             GameUser.Instance.m_vehicles.cars[m_aid].level += 1;
             newExp -= curLevelExp;
-            // The CP bonus of the level read before the loop is granted on every level gained in
-            // this call, not the bonus of each new level.
+            // Each level gained grants the CP bonus of the level it is raised from.
             GameUser.Instance.FlushUpCp(levelExp.upCp);
+            levelExp = CarLevelExpDB.GetCarLevelExp(m_vehicle.level);
             curLevelExp = CarLevelExpDB.GetExp(m_vehicle.level);
         }
         if (curLevelExp == 0)
@@ -417,6 +417,7 @@ public class VehicleModel
 		else 
 		{
 			MainStart.Shutdown(true,true);
+			return;
 		}
         MonoBehaviour[] ms = m_Chassis.transform.GetComponentsInChildren<MonoBehaviour>();
         foreach (MonoBehaviour m in ms)
@@ -481,6 +482,7 @@ public class VehicleModel
                     {
                         Debug.LogError("Model:" + carPart.name + " load error.");
                         MainStart.Shutdown(true, true);
+                        return;
                     }
                     FuckUtils.AddChild(parentHolder, modelasset);
                     m_all_parts[carPart.id].Add(modelasset);
@@ -506,6 +508,7 @@ public class VehicleModel
                     {
                         Debug.LogError("Model:" + carPart.name + " load error.");
                         MainStart.Shutdown(true, true);
+                        return;
                     }
                     modelasset.name = "CarWheel";
                     FuckUtils.AddChild(parentHolder, modelasset);
@@ -536,6 +539,7 @@ public class VehicleModel
                     {
                         Debug.LogError("Model:" + carPart.name + " load error.");
                         MainStart.Shutdown(true, true);
+                        return;
                     }
                     // The prefab must contain Bearing_L, Bearing_R and Shaft children, or Find
                     // returns null and the call throws.
@@ -571,6 +575,7 @@ public class VehicleModel
                 {
                     Debug.LogError("Model:" + carPart.name + " load error.");
                     MainStart.Shutdown(true, true);
+                    return;
                 }
                 FuckUtils.AddChild(parentHolder, modelasset);
                 m_all_parts.Add(carPart.id, new List<GameObject> { modelasset });
@@ -581,28 +586,28 @@ public class VehicleModel
             // Run after every part load so newly added models also lose their colliders and
             // rigidbodies.
             ClearCollider();
-
-            loadedcount--;
-            //for load count
-            if (loadedcount == 0)
-            {
-                // loadedCarCount counts cars still loading across the match; the event fires once,
-                // when the last car finishes.
-                if (GameMatch.isRacing)
-                {
-                    GameMatch.loadedCarCount--;
-                    if (GameMatch.loadedCarCount == 0)
-                    {
-                        Messenger.DispatchEvent(GameMatch.CAR_READY_OK);
-                        GameMatch.loadedCarCount = 0;
-                    }
-                }
-            }
 		}
 		catch (UnityException)
 		{
-			Debug.Log("error carpart: "+carPart.name);
+			Debug.LogError("error carpart: "+carPart.name);
 		}
+
+        loadedcount--;
+        //for load count
+        if (loadedcount == 0)
+        {
+            // loadedCarCount counts cars still loading across the match; the event fires once,
+            // when the last car finishes.
+            if (GameMatch.isRacing)
+            {
+                GameMatch.loadedCarCount--;
+                if (GameMatch.loadedCarCount == 0)
+                {
+                    Messenger.DispatchEvent(GameMatch.CAR_READY_OK);
+                    GameMatch.loadedCarCount = 0;
+                }
+            }
+        }
 	}
 
     /// <summary>

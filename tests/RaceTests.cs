@@ -142,7 +142,7 @@ public class RaceTests : GameTest
 		Assert.True(body.velocity.z == 0 && !df.middleLineFix && !body.isKinematic);
 		body.velocity = new Vector3(0, 0, 2);
 		Frames(10);
-		Assert.Equal(1.62f, body.velocity.z, 3);
+		Assert.Equal(1.312f, body.velocity.z, 3);
 		road.transform.Find("r1_0").GetComponent<RoadProperty>().type = RoadType.Bridge;
 		body.velocity = new Vector3(0, 0, 2);
 		Frames(10);
