@@ -125,12 +125,8 @@ public class FinishHelper : BaseGame {
                 {
                     stopTime -= 0.05f;
                     raceCar.GetComponent<Rigidbody>().velocity *= rate;
-                    stopTime += Time.deltaTime / Time.timeScale;
                 }
-                else
-                {
-                    stopTime += Time.deltaTime / Time.timeScale;
-                }
+                stopTime += Time.deltaTime / Time.timeScale;
             }
             else
             {
