@@ -6,19 +6,19 @@ using UnityEngine;
 /// and destroying it removes them too.
 /// </summary>
 public class BaseGame : MonoBehaviour {
-	protected DirectFixed hk;
+	protected DirectFixed directFixed;
 	protected RaceCar raceCar;
 	protected CheckState checkState;
-	protected RoadInfo hj;
+	protected RoadInfo roadInfo;
 	protected GameMatch gameMatch;
 	protected bool myCar;
 
 	protected virtual void Start () {
-		hk = GetComponent<DirectFixed>();
+		directFixed = GetComponent<DirectFixed>();
 		raceCar = GetComponent<RaceCar>();
 		checkState = GetComponent<CheckState>();
 		GameObject root = GameObject.Find("3DRoot");
-		hj = root.GetComponent<RoadInfo>();
+		roadInfo = root.GetComponent<RoadInfo>();
 		gameMatch = root.GetComponent<GameMatch>();
 		foreach (MatchCar c in gameMatch.GetAllCars()) {
 			if (c.car == transform) {

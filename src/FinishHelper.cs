@@ -27,11 +27,11 @@ public class FinishHelper : BaseGame {
     void __CompletedOneRoadHandler(int count,Transform car)
     {
         // Every car's FinishHelper gets every lap event, so each one only acts on its own car.
-        if (transform == car && hj!=null)
+        if (transform == car && roadInfo!=null)
         {
             // A count greater than RoadCount means the final lap is done. The first car to get
             // here becomes winCar.
-            if (count > hj.RoadCount)
+            if (count > roadInfo.RoadCount)
             {
                 Debug.Log("Finish -> " + transform.name);
                 NGUITools.SetLayer(gameObject, LayerMask.NameToLayer("FinishCarLayer"));
@@ -93,9 +93,9 @@ public class FinishHelper : BaseGame {
 
             if (v.magnitude > 0 && !raceCar.enabled)
             {
-                if (hk.curRoad != null && hk.curRoad.GetComponent<RoadProperty>() != null)
+                if (directFixed.curRoad != null && directFixed.curRoad.GetComponent<RoadProperty>() != null)
                 {
-                    if (hk.curRoad.GetComponent<RoadProperty>().type == RoadType.Straight || hk.curRoad.GetComponent<RoadProperty>().type == RoadType.Curve)
+                    if (directFixed.curRoad.GetComponent<RoadProperty>().type == RoadType.Straight || directFixed.curRoad.GetComponent<RoadProperty>().type == RoadType.Curve)
                     {
                         downSpeed = true;
                     }
@@ -106,8 +106,8 @@ public class FinishHelper : BaseGame {
         if (GameMatch.gameType == GameType.Control && RightTurn.down && myCar && !stop)
         {
             raceCar.enabled = true;
-            hk.enabled = true;
-            hk.middleLineFix = true;
+            directFixed.enabled = true;
+            directFixed.middleLineFix = true;
         }
         if (stop || ((GameMatch.gameType == GameType.Control && !RightTurn.down) || downSpeed))
         {
@@ -145,7 +145,7 @@ public class FinishHelper : BaseGame {
                     endPosition = transform.position;
                 }
                 raceCar.enabled = false;
-                hk.middleLineFix = false;
+                directFixed.middleLineFix = false;
                 if (stop)
                 {
                     Debug.Log("stop -> " + transform.name);
