@@ -63,7 +63,7 @@ public class BuildShowItemsGrid : MonoBehaviour {
 				    child.Find("number").GetComponent<UILabel>().text = _data.num + "";
 				    child.Find("lvda").GetComponent<UISprite>().spriteName = "";
 				    break;		
-			    case 2://配件
+			    case (int)AwardType.Award_Acc://配件
 				    _cp = CarPartDB.GetPart(_data.acc.id);
 				    icosprite.atlas = FuckUtils.GetAtlasByCarpartType(_cp.partType);
 				    string imgUrl = AssetDB.GetCarpartUrl(_cp.imgAsset,_cp.assetType);
@@ -94,7 +94,7 @@ public class BuildShowItemsGrid : MonoBehaviour {
 						child.Find("lvda").GetComponent<UISprite>().spriteName = lvsprit;
 				    child.Find("number").GetComponent<UILabel>().text = _cp.name;
 				    break;
-			    case 9:
+			    case (int)AwardType.Award_Design:
 				    Pieces _config = PiecesDB.GetPieces(_data.id);
 				    Blueprint _vd = BlueprintDB.GetBlueprint(BlueprintPiecesDB.getBPByPiecesId(_config.id).BlueprintId);
 				    // Blueprint types other than 4 and 2 leave the icon as it is.
@@ -112,7 +112,7 @@ public class BuildShowItemsGrid : MonoBehaviour {
 				    NGUITools.SetActive(suipian,true);
 				    suipian.GetComponent<UILabel>().text = _config.name;
 				    break;	
-			    case 8://芯片
+			    case (int)AwardType.Award_Chip://芯片
 				    Chip chip = ChipDB.GetChip(_data.id);
 				    child.Find("number").GetComponent<UILabel>().text = chip.name + " x" + _data.num;
 				    icosprite.atlas = FuckUtils.GetAtlasByCarpartType(12);
@@ -151,7 +151,7 @@ public class BuildShowItemsGrid : MonoBehaviour {
 			    case 7:
 				    Singleton<GameUser>.Instance.FlushGem(_data.num);
 				    break;
-			    case 2:
+			    case (int)AwardType.Award_Acc:
 				    // A part gets a new id from MaxAid and is marked in PlayerPrefs under that id
 				    // joined with m_br.id. It also takes one from accslot[0].
 				    int aid = Singleton<GameUser>.Instance.MaxAid();
@@ -160,10 +160,10 @@ public class BuildShowItemsGrid : MonoBehaviour {
 				    Singleton<GameUser>.Instance.m_vehicles.accslot[0] -=1;
 				    FuckUtils.UpdateCarPartScroll(0);
 				    break;
-			    case 9:
+			    case (int)AwardType.Award_Design:
 				    Singleton<GameUser>.Instance.FlushDesigns(_data.id,_data.num);
 				    break;
-			    case 8:
+			    case (int)AwardType.Award_Chip:
 				    Singleton<GameUser>.Instance.FlushChip(_data.id,_data.num);
 				    break;
 			}

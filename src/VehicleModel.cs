@@ -62,16 +62,16 @@ public class VehicleModel
             {
                 if (m_vehicle.accs.ContainsKey(pair.Key))   //找到电池acc
                 {
-                    // property[1] holds the remaining charge of the battery Acc and is floored at
+                    // PT_DIANLIANG holds the remaining charge of the battery Acc and is floored at
                     // zero rather than going negative.
-                    float overPower = m_vehicle.accs[pair.Key].property[1];
+                    float overPower = m_vehicle.accs[pair.Key].property[(int)AccEnum.PT_DIANLIANG];
                     if (overPower > _power)
                     {
-                        m_vehicle.accs[pair.Key].property[1] = overPower - _power;
+                        m_vehicle.accs[pair.Key].property[(int)AccEnum.PT_DIANLIANG] = overPower - _power;
                     }
                     else
                     {
-                        m_vehicle.accs[pair.Key].property[1] = 0;
+                        m_vehicle.accs[pair.Key].property[(int)AccEnum.PT_DIANLIANG] = 0;
                     }
                     break;
                 }
@@ -124,26 +124,26 @@ public class VehicleModel
         }
         foreach (Acc i in vacc)
         {
-            float sunhao = i.property[2];
+            float sunhao = i.property[(int)AccEnum.PT_SUNHAO];
             Debug.Log("=============== acc:" + i.id + " sunhao:" + sunhao + " dura:" + _dura);
         }
-        // Each part absorbs as much of the remaining wear as its property[2] holds; once one part
+        // Each part absorbs as much of the remaining wear as its PT_SUNHAO holds; once one part
         // covers the rest, the method returns early. Example: parts holding 3 and 10 with _dura 5
         // leave 0 and 8.
         foreach (Acc i in vacc)
         {          
-            float sunhao = i.property[2];
+            float sunhao = i.property[(int)AccEnum.PT_SUNHAO];
             Debug.Log("=============== acc:" + i.id + " sunhao:" + sunhao + " dura:" + _dura);
             if (sunhao >= _dura)
             {               
-                i.property[2] -= _dura;
+                i.property[(int)AccEnum.PT_SUNHAO] -= _dura;
                 // This early return also skips the clamp below, so the total dura can stay
                 // negative when the parts absorb all the wear.
                 return;
             }
             else
             {
-                i.property[2] = 0;
+                i.property[(int)AccEnum.PT_SUNHAO] = 0;
                 _dura -= sunhao;
             }
         }
@@ -458,9 +458,9 @@ public class VehicleModel
             List<Transform> points = new List<Transform>();
             GetPoints(m_Chassis.transform, pointName, points);
 
-            // Types 2 and 9 place one copy at every matching mount point; type 2 also records each
-            // copy's point so AdjustPulleys can place it again.
-            if (pointType == 2 || pointType == 9)
+            // Pulleys (type 2) and batteries place one copy at every matching mount point; a pulley
+            // also records each copy's point so AdjustPulleys can place it again.
+            if (pointType == 2 || pointType == PartTypeEnum.PART_BATTERY)
             {
                 if (pointType == 2)
                 {
@@ -838,8 +838,8 @@ public class VehicleModel
     {
         foreach (CarPart cp in m_parts.Values)
         {
-            // This finds the first part with type 9 in dictionary order.
-            if (cp.partType == 9)
+            // This finds the first battery part in dictionary order.
+            if (cp.partType == PartTypeEnum.PART_BATTERY)
             {
                 return cp;
             }
