@@ -27,7 +27,7 @@ public static class CarPartDB {
 		VehicleModel owner = new VehicleModel();
 		owner.m_company = company;
 		GameObject prefab = part == null ? null : Resources.Load<GameObject>("CarPart/" + owner.GetPartAssetId(part.partAsset));
-		return prefab == null ? null : (GameObject)Object.Instantiate(prefab);
+		return prefab == null ? null : Object.Instantiate(prefab);
 	}
 
 	public static string GetPartType (int partType) {

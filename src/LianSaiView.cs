@@ -78,7 +78,7 @@ public class LianSaiView : MonoBehaviour {
 	
 	private void SetTitle()
 	{
-		Transform paiMingList = base.transform.Find("paiminglist/title");
+		Transform paiMingList = transform.Find("paiminglist/title");
 		UISprite _icon = paiMingList.Find("jiangbei").GetComponent<UISprite>();
 		UILabel _name = paiMingList.Find("wanjianichen").GetComponent<UILabel>();
 		UILabel _jieDuan = paiMingList.Find("defenjieduan").GetComponent<UILabel>();
@@ -100,7 +100,7 @@ public class LianSaiView : MonoBehaviour {
 	
 	private void SetRightInfo()
 	{
-		Transform rightInfo = base.transform.Find("benzhouzhanji");
+		Transform rightInfo = transform.Find("benzhouzhanji");
 		UILabel _rankIndex = rightInfo.Find("dangqianpaiming").GetComponent<UILabel>();
 		UILabel _scores = rightInfo.Find("dangqiandefen").GetComponent<UILabel>();
 		UILabel _count = rightInfo.Find("duizhancishu").GetComponent<UILabel>();

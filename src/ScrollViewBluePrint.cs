@@ -23,7 +23,7 @@ public class ScrollViewBluePrint : MonoBehaviour {
 		bool flag = true;
 		foreach(Blueprint e in BlueprintList)
 		{
-			GameObject item = NGUITools.AddChild(gameObject, itemPrefab) as GameObject;
+			GameObject item = NGUITools.AddChild(gameObject, itemPrefab);
 			BlueprintGOList.Add (item);
 			item.name = e.id + "";
 			BlueprintItemOnClick mBlueprintItemOnClick = item.GetComponent<BlueprintItemOnClick>();

@@ -20,7 +20,7 @@ public class infoClick : MonoBehaviour {
 		if (uid != 0) {
 			RequestViewPeer rvp = new RequestViewPeer ();
 			rvp.uid = uid;
-			rvp.map = ((short)mapid);
+			rvp.map = (short)mapid;
 			rvp.nickname = nickname;
 			OnDisplayInit script = GameStart.displayPanel.gameObject.GetComponent<OnDisplayInit> ();
 			// The display panel gets the nickname before the request is sent.

@@ -15,10 +15,10 @@ public class liaotianclick : MonoBehaviour {
 	/// collapse; this row collapses only if its info child is at scale one.
 	/// </summary>
 	public void OnClick(){
-		Transform itemParent = base.transform.parent.parent;
+		Transform itemParent = transform.parent.parent;
 		foreach(Transform item in itemParent)
 		{
-			if(item != base.transform.parent)
+			if(item != transform.parent)
 			{
 				UIPlayTween tweener=item.gameObject.GetComponentInChildren<UIPlayTween>();
 				if(tweener!=null)
@@ -28,7 +28,7 @@ public class liaotianclick : MonoBehaviour {
 			}
 			else
 			{
-				Vector3 scale = base.transform.parent.Find("info").localScale;
+				Vector3 scale = transform.parent.Find("info").localScale;
 				if(scale == Vector3.one)
 				{
 					UIPlayTween tweener=item.gameObject.GetComponentInChildren<UIPlayTween>();

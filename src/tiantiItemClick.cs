@@ -8,10 +8,10 @@ public class tiantiItemClick : MonoBehaviour {
 	/// </summary>
 	private int clickFlag = 1;
 	public void OnClick(){
-		Transform itemParent = base.transform.parent;
+		Transform itemParent = transform.parent;
 		foreach(Transform item in itemParent)
 		{
-			if(item != base.transform)
+			if(item != transform)
 			{
 				UIPlayTween tweener=item.gameObject.GetComponent<UIPlayTween>();
 				if(tweener!=null)
@@ -23,7 +23,7 @@ public class tiantiItemClick : MonoBehaviour {
 				item.gameObject.GetComponent<tiantiItemClick>().clickFlag = 1;
 			}
 		}
-		UIPlayTween tween=base.gameObject.GetComponent<UIPlayTween>();
+		UIPlayTween tween=gameObject.GetComponent<UIPlayTween>();
 		if(clickFlag == 1 && tween!=null)
 		{
 			tween.Play(true);
@@ -41,7 +41,7 @@ public class tiantiItemClick : MonoBehaviour {
 	/// click.
 	/// </summary>
 	void OnDrag(Vector2 delta){
-		Transform itemParent = base.transform.parent;
+		Transform itemParent = transform.parent;
 		foreach(Transform item in itemParent)
 		{
 			UIPlayTween tweener=item.gameObject.GetComponent<UIPlayTween>();
