@@ -171,7 +171,6 @@ public partial class DirectFixed : MonoBehaviour {
             }
         }
         /* END */
-        float speed = car.GetComponent<Rigidbody>().velocity.magnitude * 3600 / 1000;
         // On a reversed road, swapping min and max flips the forward edge, so the look rotation
         // faces the other way.
         if (flag && dir == RoadDirection.Reverse)
@@ -238,14 +237,11 @@ public partial class DirectFixed : MonoBehaviour {
             
         }
 
-        Vector3 dirUp = car.TransformDirection(Vector3.up);
         /* 计算所在道路的方向 */
         Vector3 f1 = new Vector3();
-        Vector3 f2 = new Vector3();
         if (newCount)
         {
             f1 = tf.TransformPoint(m.vertices[c]) - tf.TransformPoint(m.vertices[a]);
-            f2 = car.TransformDirection(Vector3.forward);
             rotation = new Quaternion();
             // The forward direction runs along edge a to c, with the corrected normal as up. The
             // result is kept for SetRotateByMu while the car is in the air.
@@ -259,7 +255,6 @@ public partial class DirectFixed : MonoBehaviour {
     {
         Vector3 v1 = new Vector3();
         Vector3 v2 = new Vector3();
-        Vector3 v3 = v1;
         v1 = tf.TransformPoint(m.vertices[c]) - tf.TransformPoint(m.vertices[a]);
         v2 = tf.TransformPoint(m.vertices[b]) - tf.TransformPoint(m.vertices[a]);
         normal = (Vector3.Cross(v1, v2)).normalized;
@@ -311,12 +306,10 @@ public partial class DirectFixed : MonoBehaviour {
         v1 = v2 / 2.0f;
 
         /* 中线坐标 */
-        Vector3 v3 = v1;
         v1 = tf.TransformPoint(v1 + m.vertices[b]);
 
         Vector3 v5 = m.vertices[c] - m.vertices[b];
         v5 = v5 / 2.0f;
-        Vector3 v6 = v5;
         v5 = tf.TransformPoint(v5 + m.vertices[b]);
 
         Vector3 v7 = v5 - v1;
@@ -345,7 +338,6 @@ public partial class DirectFixed : MonoBehaviour {
         if (Physics.Raycast(rayTf.position, dir, out hit, rayDistance, mask.value))
         {
             Transform t = hit.transform;
-            string objName = hit.transform.name;
             point = hit.point;
 
             if (roadInfo.info.ContainsKey(t))
