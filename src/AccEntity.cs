@@ -12,7 +12,7 @@ public static class AccEntity {
 		foreach (KeyValuePair<int, float> p in acc.property) {
 			if (p.Key == 100) {
 				RandPrefix prefix = RandPrefixDB.GetLevel((int)p.Value);
-				rankTag = prefix == null ? string.Empty : ChipDB.GetSprintName(prefix.lv);
+				rankTag = prefix == null ? string.Empty : ChipDB.GetSpriteName(prefix.lv);
 			} else {
 				dict[((AccEnum)p.Key).ToString()] = p.Value;
 			}

@@ -86,7 +86,7 @@ public static class ChipDB {
 	/// <summary>Frame sprite of each level, 1 to 4.</summary>
 	private static readonly string[] frames = { "lv da", "lan da", "zi da", "huangtiao" };
 
-	public static string GetSprintName (int level) {
+	public static string GetSpriteName (int level) {
 		return level >= 1 && level <= frames.Length ? frames[level - 1] : string.Empty;
 	}
 

@@ -108,7 +108,7 @@ public class BuildShowItemsGrid : MonoBehaviour {
 				    	icosprite.spriteName = AssetDB.GetCarpartUrl(_cp.imgAsset,_cp.assetType);
 						}
 				    child.Find("number").GetComponent<UILabel>().text = _vd.name + " x" + _data.num;
-				    child.Find("lvda").GetComponent<UISprite>().spriteName = ChipDB.GetSprintName(_vd.level);
+				    child.Find("lvda").GetComponent<UISprite>().spriteName = ChipDB.GetSpriteName(_vd.level);
 				    NGUITools.SetActive(suipian,true);
 				    suipian.GetComponent<UILabel>().text = _config.name;
 				    break;	

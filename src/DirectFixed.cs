@@ -331,8 +331,8 @@ public partial class DirectFixed : MonoBehaviour {
             dir = rayTf.TransformDirection(-Vector3.up);
         }
         // The ray only hits objects on the Default layer, up to rayDistance (0.3 by default).
-        int height = LayerMask.NameToLayer("Default");
-        LayerMask mask = 1 << height;
+        int layer = LayerMask.NameToLayer("Default");
+        LayerMask mask = 1 << layer;
         // On an Auto road the ray points straight down in world space. Otherwise it follows the
         // HitRay child's tilt.
         if (Physics.Raycast(rayTf.position, dir, out hit, rayDistance, mask.value))

@@ -30,7 +30,7 @@ public class ScrollViewBluePrint : MonoBehaviour {
 			mBlueprintItemOnClick.mBlueprint = e;
 			
 			FuckUtils.FetchControl<UILabel>(item, "name").text = e.name;
-			FuckUtils.FetchControl<UISprite>(item, "level").spriteName = ChipDB.GetSprintName(e.level);
+			FuckUtils.FetchControl<UISprite>(item, "level").spriteName = ChipDB.GetSpriteName(e.level);
 			bool isTip = BlueprintDB.HaveAllPieces(e.id, false);
 			NGUITools.SetActive(item.transform.Find("tips").gameObject, isTip);
 			if(flag)

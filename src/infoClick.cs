@@ -6,8 +6,8 @@ public class infoClick : MonoBehaviour {
 	public int uid;
 	public string nickname;
 	public void OnClick(){
-		var paimingList = GameStart.liansaiPanel.gameObject;
-		var grid = FuckUtils.FetchControl<UIGrid>(paimingList, "paiminglist/sv/Grid");
+		var panel = GameStart.liansaiPanel.gameObject;
+		var grid = FuckUtils.FetchControl<UIGrid>(panel, "paiminglist/sv/Grid");
 		foreach (Transform item in grid.transform) {
 			UIPlayTween tweener = item.gameObject.GetComponent<UIPlayTween> ();
 			if (tweener != null) {

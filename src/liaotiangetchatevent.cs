@@ -22,16 +22,16 @@ public class liaotiangetchatevent : MonoBehaviour {
 	public void setchatinfo(ReturnGetChat rgc)
 	{
 		MainStart.Loading (false, 0);
-		List<ChatInfos> Chatinfo = rgc.chats;
+		List<ChatInfos> chats = rgc.chats;
 		// The index is stored before the empty check, so the next poll moves on even when there
 		// are no messages.
 		liaotianEvent.index = rgc.index;
-		if (Chatinfo.Count  == 0)
+		if (chats.Count  == 0)
 			return;
 
 		// A batch of exactly 10 is added at once. Any other size is added one per second.
-		if (Chatinfo.Count == 10) {
-						foreach (ChatInfos chatinfo in Chatinfo) {
+		if (chats.Count == 10) {
+						foreach (ChatInfos chatinfo in chats) {
 								// An empty text ends the batch, and later entries are dropped.
 								if (chatinfo.text == string.Empty)
 										break;
@@ -57,7 +57,7 @@ public class liaotiangetchatevent : MonoBehaviour {
 						}
 						grid.repositionNow = true;
 				}else{
-					StartCoroutine(waitAndPlay(Chatinfo));
+					StartCoroutine(waitAndPlay(chats));
 
 				}
 	}
@@ -65,9 +65,9 @@ public class liaotiangetchatevent : MonoBehaviour {
 	/// Adds one row per scaled second and repositions after each. A new batch can start while this
 	/// one is still running.
 	/// </summary>
-	IEnumerator waitAndPlay(List<ChatInfos> ChatInfos)
+	IEnumerator waitAndPlay(List<ChatInfos> chats)
 	{
-		foreach (ChatInfos chatinfo in ChatInfos) {
+		foreach (ChatInfos chatinfo in chats) {
 			if (chatinfo.text == string.Empty)
 				break;
 			GameObject liaotian = NGUITools.AddChild (gameObject, liaotianPrefeb);

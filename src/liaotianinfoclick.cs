@@ -16,8 +16,8 @@ public class liaotianinfoclick  : MonoBehaviour {
 	/// Collapses every chat row, then requests the peer view by nickname alone, with no uid or map.
 	/// </summary>
 	public void OnClick(){
-		var mailList = GameStart.liaotianPanel.gameObject;
-		var grid = FuckUtils.FetchControl<UIGrid>(mailList, "kuangti/mailsv/mailgrid");
+		var panel = GameStart.liaotianPanel.gameObject;
+		var grid = FuckUtils.FetchControl<UIGrid>(panel, "kuangti/mailsv/mailgrid");
 		foreach (Transform item in grid.transform) {
 			UIPlayTween tweener=item.gameObject.GetComponentInChildren<UIPlayTween>();
 			if(tweener!=null)

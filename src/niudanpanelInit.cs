@@ -356,18 +356,18 @@ public class niudanpanelInit : MonoBehaviour {
         foreach (var p in dict)
         {
             if (p.Key == "max") continue;
-            string prometer = "jiashuxing" + i.ToString();
-            FuckUtils.FetchControl<UILabel>(right, prometer).text = p.Key;
-            FuckUtils.FetchControl<UILabel>(right, prometer + "shuzhi").text = p.Value.ToString();
+            string propertyNode = "jiashuxing" + i.ToString();
+            FuckUtils.FetchControl<UILabel>(right, propertyNode).text = p.Key;
+            FuckUtils.FetchControl<UILabel>(right, propertyNode + "shuzhi").text = p.Value.ToString();
             i++;
             if (i > 4) break;
         }
         //清空没有设置的属性
         for (; i <= 4; i++)
         {
-            string prometer = "jiashuxing" + i.ToString();
-            FuckUtils.FetchControl<UILabel>(right, prometer).text = string.Empty;
-            FuckUtils.FetchControl<UILabel>(right, prometer + "shuzhi").text = string.Empty;
+            string propertyNode = "jiashuxing" + i.ToString();
+            FuckUtils.FetchControl<UILabel>(right, propertyNode).text = string.Empty;
+            FuckUtils.FetchControl<UILabel>(right, propertyNode + "shuzhi").text = string.Empty;
         }
     }
 
@@ -436,18 +436,18 @@ public class niudanpanelInit : MonoBehaviour {
                 foreach (var p in dict)
                 {
                     if (p.Key == "max") continue;
-                    string prometer = "jiashuxing" + i.ToString();
-                    FuckUtils.FetchControl<UILabel>(right, prometer).text = p.Key;
-                    FuckUtils.FetchControl<UILabel>(right, prometer + "shuzhi").text = p.Value.ToString();
+                    string propertyNode = "jiashuxing" + i.ToString();
+                    FuckUtils.FetchControl<UILabel>(right, propertyNode).text = p.Key;
+                    FuckUtils.FetchControl<UILabel>(right, propertyNode + "shuzhi").text = p.Value.ToString();
                     i++;
                     if (i > 4) break;
                 }
                 //清空没有设置的属性
                 for (; i <=4; i++)
                 {
-                    string prometer = "jiashuxing" + i.ToString();
-                    FuckUtils.FetchControl<UILabel>(right, prometer).text = string.Empty;
-                    FuckUtils.FetchControl<UILabel>(right, prometer + "shuzhi").text = string.Empty;
+                    string propertyNode = "jiashuxing" + i.ToString();
+                    FuckUtils.FetchControl<UILabel>(right, propertyNode).text = string.Empty;
+                    FuckUtils.FetchControl<UILabel>(right, propertyNode + "shuzhi").text = string.Empty;
                 }
                 break;
             case (int)AwardType.Award_Chip:
@@ -501,7 +501,7 @@ public class niudanpanelInit : MonoBehaviour {
                 Transform right3 = sp.Find("right");
                 FuckUtils.FetchControl<UILabel>(right3, "itemname").text = bp.name;
                 FuckUtils.FetchControl<UILabel>(right3, "suipian").text = pieces.name;
-                FuckUtils.FetchControl<UISprite>(right3, "dengjibiaoqian").spriteName = ChipDB.GetSprintName(pieces.level);
+                FuckUtils.FetchControl<UISprite>(right3, "dengjibiaoqian").spriteName = ChipDB.GetSpriteName(pieces.level);
                 FuckUtils.FetchControl<UILabel>(right3, "suipianname").text = bp.name + "(" + pieces.name + ")";
                 // Only blueprint types 4 (vehicle) and 2 (part) set an image and category; any
                 // other type leaves the category label empty.
