@@ -383,7 +383,6 @@ public class VehicleModel
 	{
         Debug.Log("===================== LoadModel:" + carPart.id + ", assetid:" + carPart.partAsset + ", at:" + Time.realtimeSinceStartup);
 		uint partAssetID = GetPartAssetId(carPart.partAsset);
-		uint assetType = carPart.assetType;
 		/*影响模型改装数据*/
 		maxpower += carPart.maxPower;
 		maxdura += carPart.maxEndure;
